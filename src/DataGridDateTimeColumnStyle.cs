@@ -139,3 +139,14 @@ namespace Xceed.Chart.Standard
 
 	}
 }
+namespace Xceed.Chart.Standard
+{
+	public enum DataGridDateTimeFormat
+	{
+		CustomDateTime,
+		Date,
+		LongDate,
+		Time,
+		DateTime
+	}
+}
