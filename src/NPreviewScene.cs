@@ -153,6 +153,7 @@ namespace Xceed.Chart.Standard
 		// used to force a scene update
 		public void Update(UpdateHint nUpdateHint)
 		{
+			Invalidate();
 		}
 
 		// TECHTIPS(Name=Form System; Area=Preview Scenes; SubArea=Implementation)
