@@ -118,7 +118,7 @@ namespace Xceed.Chart.Standard
 			this.nScollableImageSelector1.ImageSelector = this.nFileImageSelector1;
 
 			nPatternImageSelector1.LayoutStrategy = LayoutStrategy.lsHorizontalMaxCol;
-			nPatternImageSelector1.MaxColCount = 9;
+			nPatternImageSelector1.MaxColCount = 8;
 			panelDist = 1;
 			// Panels fill an 8 by 6 grid with 1-pixel gaps, 9 across and 7 down. A 275x181 client
 			// gives (275 - 9) / 8 = 33 wide and (181 - 7) / 6 = 29 high.
@@ -403,6 +403,7 @@ namespace Xceed.Chart.Standard
 																						 this.GradientTabPage});
 			this.fillEffectType.Location = new System.Drawing.Point(1, 2);
 			this.fillEffectType.Name = "fillEffectType";
+			this.fillEffectType.Padding = new System.Drawing.Point(3, 3);
 			this.fillEffectType.SelectedIndex = 0;
 			this.fillEffectType.Size = new System.Drawing.Size(316, 308);
 			this.fillEffectType.TabIndex = 0;
@@ -493,7 +494,7 @@ namespace Xceed.Chart.Standard
 			// 
 			this.label5.Location = new System.Drawing.Point(4, 13);
 			this.label5.Name = "label5";
-			this.label5.Size = new System.Drawing.Size(64, 14);
+			this.label5.Size = new System.Drawing.Size(70, 14);
 			this.label5.TabIndex = 3;
 			this.label5.Text = "Begin color:";
 			// 
@@ -561,7 +562,7 @@ namespace Xceed.Chart.Standard
 			// 
 			this.StoreInGalleryCheckBox.Location = new System.Drawing.Point(67, 257);
 			this.StoreInGalleryCheckBox.Name = "StoreInGalleryCheckBox";
-			this.StoreInGalleryCheckBox.Size = new System.Drawing.Size(104, 18);
+			this.StoreInGalleryCheckBox.Size = new System.Drawing.Size(130, 18);
 			this.StoreInGalleryCheckBox.TabIndex = 6;
 			this.StoreInGalleryCheckBox.Text = "Store in gallery";
 			this.StoreInGalleryCheckBox.CheckedChanged += new System.EventHandler(this.StoreInGalleryCheckBox_CheckedChanged);
@@ -577,7 +578,7 @@ namespace Xceed.Chart.Standard
 			// 
 			// label7
 			// 
-			this.label7.Location = new System.Drawing.Point(10, 236);
+			this.label7.Location = new System.Drawing.Point(4, 236);
 			this.label7.Name = "label7";
 			this.label7.Size = new System.Drawing.Size(62, 18);
 			this.label7.TabIndex = 4;
@@ -585,9 +586,9 @@ namespace Xceed.Chart.Standard
 			// 
 			// SelectImageButton
 			// 
-			this.SelectImageButton.Location = new System.Drawing.Point(274, 211);
+			this.SelectImageButton.Location = new System.Drawing.Point(274, 210);
 			this.SelectImageButton.Name = "SelectImageButton";
-			this.SelectImageButton.Size = new System.Drawing.Size(24, 20);
+			this.SelectImageButton.Size = new System.Drawing.Size(28, 22);
 			this.SelectImageButton.TabIndex = 3;
 			this.SelectImageButton.Text = "&...";
 			this.SelectImageButton.Click += new System.EventHandler(this.SelectImageButton_Click);
@@ -604,7 +605,7 @@ namespace Xceed.Chart.Standard
 			// 
 			// label3
 			// 
-			this.label3.Location = new System.Drawing.Point(10, 213);
+			this.label3.Location = new System.Drawing.Point(4, 213);
 			this.label3.Name = "label3";
 			this.label3.Size = new System.Drawing.Size(62, 18);
 			this.label3.TabIndex = 1;
@@ -820,7 +821,7 @@ namespace Xceed.Chart.Standard
 			// 
 			this.VariantsgroupBox.Controls.AddRange(new System.Windows.Forms.Control[] {
 																						   this.nGradientImageSelector1});
-			this.VariantsgroupBox.Location = new System.Drawing.Point(132, 81);
+			this.VariantsgroupBox.Location = new System.Drawing.Point(136, 81);
 			this.VariantsgroupBox.Name = "VariantsgroupBox";
 			this.VariantsgroupBox.Size = new System.Drawing.Size(166, 173);
 			this.VariantsgroupBox.TabIndex = 5;
@@ -862,61 +863,61 @@ namespace Xceed.Chart.Standard
 																								 this.HorizontalRadioButton});
 			this.ShadingStylesGroupBox.Location = new System.Drawing.Point(9, 81);
 			this.ShadingStylesGroupBox.Name = "ShadingStylesGroupBox";
-			this.ShadingStylesGroupBox.Size = new System.Drawing.Size(115, 173);
+			this.ShadingStylesGroupBox.Size = new System.Drawing.Size(121, 173);
 			this.ShadingStylesGroupBox.TabIndex = 4;
 			this.ShadingStylesGroupBox.TabStop = false;
 			this.ShadingStylesGroupBox.Text = "Shading styles";
 			// 
 			// FromCenterRadioButton
 			// 
-			this.FromCenterRadioButton.Location = new System.Drawing.Point(12, 147);
+			this.FromCenterRadioButton.Location = new System.Drawing.Point(8, 147);
 			this.FromCenterRadioButton.Name = "FromCenterRadioButton";
-			this.FromCenterRadioButton.Size = new System.Drawing.Size(99, 16);
+			this.FromCenterRadioButton.Size = new System.Drawing.Size(110, 16);
 			this.FromCenterRadioButton.TabIndex = 5;
 			this.FromCenterRadioButton.Text = "From Center";
 			this.FromCenterRadioButton.CheckedChanged += new System.EventHandler(this.FromCenterRadioButton_CheckedChanged);
 			// 
 			// FromCornerRadioButton
 			// 
-			this.FromCornerRadioButton.Location = new System.Drawing.Point(12, 121);
+			this.FromCornerRadioButton.Location = new System.Drawing.Point(8, 121);
 			this.FromCornerRadioButton.Name = "FromCornerRadioButton";
-			this.FromCornerRadioButton.Size = new System.Drawing.Size(99, 16);
+			this.FromCornerRadioButton.Size = new System.Drawing.Size(110, 16);
 			this.FromCornerRadioButton.TabIndex = 4;
 			this.FromCornerRadioButton.Text = "From Corner";
 			this.FromCornerRadioButton.CheckedChanged += new System.EventHandler(this.FromCornerRadioButton_CheckedChanged);
 			// 
 			// DiagonalDownRadioButton
 			// 
-			this.DiagonalDownRadioButton.Location = new System.Drawing.Point(12, 95);
+			this.DiagonalDownRadioButton.Location = new System.Drawing.Point(8, 95);
 			this.DiagonalDownRadioButton.Name = "DiagonalDownRadioButton";
-			this.DiagonalDownRadioButton.Size = new System.Drawing.Size(99, 16);
+			this.DiagonalDownRadioButton.Size = new System.Drawing.Size(110, 16);
 			this.DiagonalDownRadioButton.TabIndex = 3;
 			this.DiagonalDownRadioButton.Text = "Diagonal Down";
 			this.DiagonalDownRadioButton.CheckedChanged += new System.EventHandler(this.DiagonalDownRadioButton_CheckedChanged);
 			// 
 			// DiagonalUpRadioButton
 			// 
-			this.DiagonalUpRadioButton.Location = new System.Drawing.Point(12, 69);
+			this.DiagonalUpRadioButton.Location = new System.Drawing.Point(8, 69);
 			this.DiagonalUpRadioButton.Name = "DiagonalUpRadioButton";
-			this.DiagonalUpRadioButton.Size = new System.Drawing.Size(99, 16);
+			this.DiagonalUpRadioButton.Size = new System.Drawing.Size(110, 16);
 			this.DiagonalUpRadioButton.TabIndex = 2;
 			this.DiagonalUpRadioButton.Text = "Diagonal Up";
 			this.DiagonalUpRadioButton.CheckedChanged += new System.EventHandler(this.DiagonalUpRadioButton_CheckedChanged);
 			// 
 			// VerticalRadioButton
 			// 
-			this.VerticalRadioButton.Location = new System.Drawing.Point(12, 43);
+			this.VerticalRadioButton.Location = new System.Drawing.Point(8, 43);
 			this.VerticalRadioButton.Name = "VerticalRadioButton";
-			this.VerticalRadioButton.Size = new System.Drawing.Size(99, 16);
+			this.VerticalRadioButton.Size = new System.Drawing.Size(110, 16);
 			this.VerticalRadioButton.TabIndex = 1;
 			this.VerticalRadioButton.Text = "Vertical";
 			this.VerticalRadioButton.CheckedChanged += new System.EventHandler(this.VerticalRadioButton_CheckedChanged);
 			// 
 			// HorizontalRadioButton
 			// 
-			this.HorizontalRadioButton.Location = new System.Drawing.Point(12, 17);
+			this.HorizontalRadioButton.Location = new System.Drawing.Point(8, 17);
 			this.HorizontalRadioButton.Name = "HorizontalRadioButton";
-			this.HorizontalRadioButton.Size = new System.Drawing.Size(99, 16);
+			this.HorizontalRadioButton.Size = new System.Drawing.Size(110, 16);
 			this.HorizontalRadioButton.TabIndex = 0;
 			this.HorizontalRadioButton.Text = "Horizontal";
 			this.HorizontalRadioButton.CheckedChanged += new System.EventHandler(this.HorizontalRadioButton_CheckedChanged);
@@ -1305,9 +1306,10 @@ namespace Xceed.Chart.Standard
 			dlg.Filter = "Bitmap Files (*.bmp)|*.bmp|JPEG Files (*.jpg)|*.jpg" + "|Tiff Files (*.tif)|*.tif|Targa Files (*.tga)|*.tga" + "|Windows Metafiles (*.wmf)|*.wmf|Gif Files (.gif)|*.gif" + "|PNG Files (.png)|*.png|All Files (*.*)|*.*";
 			if( dlg.ShowDialog() == DialogResult.OK )
 			{
-				// The new image becomes a gallery panel, and the handler call refreshes the file
-				// fields and preview.
+				// The new image becomes a selected gallery panel, and the handler call refreshes the
+				// file fields and preview.
 				nFileImageSelector1.AddPanel( new NImagePanel( nFileImageSelector1, 4, dlg.FileName, String.Empty, true ) );
+				nFileImageSelector1.SelectedPanelIndex = nFileImageSelector1.Panels.Count - 1;
 				nFileImageSelector1_SelectedItemChanged( null, null );
 			}
 		}
@@ -1318,8 +1320,8 @@ namespace Xceed.Chart.Standard
 			AliasTextBox.Enabled = bEnable;
 			StoreInGalleryCheckBox.Enabled = bEnable;
 			DeleteImageButton.Enabled = bEnable;
-			ZoomInButton.Enabled = bEnable;
-			ZoomOutButton.Enabled = bEnable;
+			ZoomInButton.Enabled = bEnable && nScollableImageSelector1.CanZoomIn();
+			ZoomOutButton.Enabled = bEnable && nScollableImageSelector1.CanZoomOut();
 		}
 
 		private void nFileImageSelector1_SelectedItemChanged(object sender, System.EventArgs e)
