@@ -33,6 +33,12 @@ namespace Xceed.Chart.Standard
 			return ((ComboBox)m_Control).SelectedIndex;
 		}
 
+		public override void SetControlObject(object obj)
+		{
+			// The cell holds the index of the option to select.
+			((ComboBox)m_Control).SelectedIndex = (int)obj;
+		}
+
 		#endregion
 
 		#region Protected methods

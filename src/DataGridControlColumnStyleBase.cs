@@ -37,7 +37,18 @@ namespace Xceed.Chart.Standard
 			if(!m_bInternalObjectChange)
 			{
 				this.ColumnStartedEditing(m_Control);
+				// Mono leaves no control focused when a button's dialog closes; the grid sees
+				// Escape only through the focused control.
+				m_Control.Focus();
 			}
+		}
+
+		protected override void ColumnStartedEditing(Control editingControl)
+		{
+			// Mono's base does not tell the grid, which then would not abort the edit on Escape;
+			// this makes the call the base makes on .NET.
+			typeof(DataGrid).GetMethod("ColumnStartedEditing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new Type[] { typeof(Control) }, null)
+				.Invoke(this.DataGridTableStyle.DataGrid, new object[] { editingControl });
 		}
 
 
@@ -236,6 +247,12 @@ namespace Xceed.Chart.Standard
 
 		protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, bool alignToRight)
 		{
+			this.Paint(g,bounds,source,rowNum);
+		}
+
+		protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
+		{
+			// Mono's DataGrid paints cells only through this overload, whose base draws nothing.
 			this.Paint(g,bounds,source,rowNum);
 		}
 	}

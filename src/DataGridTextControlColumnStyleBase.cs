@@ -41,6 +41,14 @@ namespace Xceed.Chart.Standard
 			}
 		}
 
+		protected override void ColumnStartedEditing(Control editingControl)
+		{
+			// Mono's base does not tell the grid, which then would not abort the edit on Escape;
+			// this makes the call the base makes on .NET.
+			typeof(DataGrid).GetMethod("ColumnStartedEditing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new Type[] { typeof(Control) }, null)
+				.Invoke(this.DataGridTableStyle.DataGrid, new object[] { editingControl });
+		}
+
 		public virtual object GetControlObject() 
 		{
 			return(null);

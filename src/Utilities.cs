@@ -42,7 +42,10 @@ namespace Xceed.Chart.Utilities
 		/// </summary>
 		public static double ToDouble(object obj)
 		{
-			return Convert.ToDouble(obj, CultureInfo.InvariantCulture);
+			TypeCode code = Convert.GetTypeCode(obj);
+			if (code == TypeCode.String || (code >= TypeCode.SByte && code <= TypeCode.Decimal))
+				return Convert.ToDouble(obj, CultureInfo.InvariantCulture);
+			throw new InvalidCastException();
 		}
 	}
 
