@@ -531,6 +531,7 @@ namespace Xceed.Chart.Standard
 		protected override void UpdateControl()
 		{
 			ClearBackgroundObject();
+			base.UpdateControl();
 		}
 
 		/// <summary>

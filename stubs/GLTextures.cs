@@ -113,12 +113,12 @@ namespace Xceed.Chart.GLCore
 		public override bool Equals(object obj)
 		{
 			GLAdvancedGradientPoint p = obj as GLAdvancedGradientPoint;
-			return p != null && p.Color == Color && p.X == X && p.Y == Y && p.Size == Size;
+			return p != null && p.Color.ToArgb() == Color.ToArgb() && p.X == X && p.Y == Y && p.Size == Size;
 		}
 
 		public override int GetHashCode()
 		{
-			return Color.GetHashCode() ^ X.GetHashCode() ^ Y.GetHashCode() ^ Size.GetHashCode();
+			return Color.ToArgb() ^ X.GetHashCode() ^ Y.GetHashCode() ^ Size.GetHashCode();
 		}
 	}
 
@@ -151,7 +151,7 @@ namespace Xceed.Chart.GLCore
 		public override bool Equals(object obj)
 		{
 			GLAdvancedGradientDescription d = obj as GLAdvancedGradientDescription;
-			if (d == null || d.BackgroundColor != BackgroundColor || d.Points.Count != Points.Count)
+			if (d == null || d.BackgroundColor.ToArgb() != BackgroundColor.ToArgb() || d.Points.Count != Points.Count)
 				return false;
 			for (int i = 0; i < Points.Count; i++)
 				if (!Points[i].Equals(d.Points[i]))
@@ -161,7 +161,7 @@ namespace Xceed.Chart.GLCore
 
 		public override int GetHashCode()
 		{
-			return BackgroundColor.GetHashCode() ^ Points.Count;
+			return BackgroundColor.ToArgb() ^ Points.Count;
 		}
 	}
 
