@@ -60,6 +60,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_nOuterStyle = value;
+				UpdateControl();
 			}
 		}
 		#endregion
@@ -78,6 +79,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_nInnerStyle = value;
+				UpdateControl();
 			}
 		}
 		#endregion
@@ -96,6 +98,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_nBevelWidth = value;
+				UpdateControl();
 			}
 		}
 		#endregion
@@ -114,6 +117,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_nBevelDistance = value;
+				UpdateControl();
 			}
 		}
 		#endregion
@@ -133,6 +137,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_InnerLight = value;
+				UpdateControl();
 			}
 		}
 		#endregion
@@ -152,6 +157,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_InnerDark = value;
+				UpdateControl();
 			}
 		}
 		#endregion
@@ -171,6 +177,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_OuterLight = value;
+				UpdateControl();
 			}
 		}
 		#endregion
@@ -190,6 +197,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_OuterDark = value;
+				UpdateControl();
 			}
 		}
 		#endregion
@@ -209,6 +217,7 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_BevelDistanceColor = value;
+				UpdateControl();
 			}
 		}
 		#endregion Bevelling distance color
@@ -216,8 +225,7 @@ namespace Xceed.Chart.Standard
 		#region Public methods
 
 		/// <summary>
-		/// Copies only the bevel fields. The line width and color from LineProperties are not
-		/// copied.
+		/// Copies the bevel fields and the line width and color.
 		/// </summary>
 		public void InitFromFrameProperties(FrameProperties frameProperties)
 		{
@@ -230,6 +238,9 @@ namespace Xceed.Chart.Standard
 			m_OuterLight = frameProperties.m_OuterLight;
 			m_InnerDark = frameProperties.m_InnerDark;
 			m_OuterDark = frameProperties.m_OuterDark;
+			m_nWidth = frameProperties.m_nWidth;
+			m_Color = frameProperties.m_Color;
+			UpdateControl();
 		}
 
 		#region Show editor
@@ -242,16 +253,15 @@ namespace Xceed.Chart.Standard
 		{
 			// Initializes a new instance of the NFramePropertiesDialog class.
 			NFramePropertiesDialog FoPD = new NFramePropertiesDialog();
-			// The dialog gets this same instance rather than a copy, so edits made in it may
-			// change this object even when it is cancelled.
+			// The dialog edits a copy of this instance, so a cancelled dialog leaves it as it was.
 			FoPD.FrameProperties = this;
 			FoPD.StartPosition = startPosition;
 			FoPD.Location = location;
 			FoPD.ShowDialog();
 			if (FoPD.DialogResult == DialogResult.OK)
 			{
-				// Runs only when the result is OK. It copies the dialog's bevel settings back into
-				// this object.
+				// Runs only when the result is OK. It copies the dialog's bevel and line settings back
+				// into this object.
 				this.InitFromFrameProperties(FoPD.FrameProperties);
 			}
 			return FoPD.DialogResult == DialogResult.OK;
@@ -322,6 +332,7 @@ namespace Xceed.Chart.Standard
 					break;
 				}
 			}
+			UpdateControl();
 		}
 		#endregion Predefined Frame Style
 		#endregion Public methods

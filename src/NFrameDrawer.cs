@@ -150,8 +150,9 @@ internal class NFrameDrawer
 	}
 
 	/// <summary>
-	/// The right and bottom strokes are pulled in by nSize so that a line nSize thick stays inside
-	/// the rectangle. The bottom stroke is extended by one unit to close the corner.
+	/// The rectangle includes nRight and nBottom. The right and bottom strokes are pulled in by
+	/// nSize - 1 so that a line nSize thick ends on them. The bottom stroke is extended by one unit
+	/// to close the corner.
 	/// </summary>
 	internal void RenderFrameSizeGDI(Graphics graphics, int nLeft, int nTop, int nRight, int nBottom, int nSize, Color rcColor, int nFactor, int nPattern)
 	{
@@ -168,11 +169,11 @@ internal class NFrameDrawer
 		p = new Point(nLeft, nTop);
 		p2 = new Point(nLeft, nBottom);
 		drawer.DrawLine(graphics, p, p2);
-		p = new Point(nRight - nSize, nTop);
-		p2 = new Point(nRight - nSize, nBottom);
+		p = new Point(nRight - nSize + 1, nTop);
+		p2 = new Point(nRight - nSize + 1, nBottom);
 		drawer.DrawLine(graphics, p, p2);
-		p = new Point(nLeft, nBottom - nSize);
-		p2 = new Point(nRight + 1, nBottom - nSize);
+		p = new Point(nLeft, nBottom - nSize + 1);
+		p2 = new Point(nRight + 1, nBottom - nSize + 1);
 		drawer.DrawLine(graphics, p, p2);
 	}
 
@@ -226,8 +227,8 @@ internal class NFrameDrawer
 			line.RenderBorderSinglePass();
 			line.v1 = vLast;
 			line.v2 = vCorner;
-			// The top edge stops one unit short of the corner, so the corner pixel already drawn
-			// by the left edge is not drawn twice.
+			// The top edge runs one unit past the corner: a line leaves out its last point, so the
+			// corner pixel that the left edge ends on is drawn here.
 			line.v2.x -= 1f;
 			line.RenderBorderSinglePass();
 			vFirst.x += 1f;

@@ -38,9 +38,9 @@ namespace Xceed.Chart.Standard
 			//
 			// 1, if line is vertical, draw from top down
 			// 2, if line is horizontal, draw from left to right
-			Pen pen = new Pen(m_cLineColor,1); // draw with 1 pixel
-			// The pen is always 1 pixel wide; the line width is made by drawing a short
-			// perpendicular segment for each lit pixel.
+			SolidBrush brush = new SolidBrush(m_cLineColor);
+			// The line width is made by filling a 1-pixel strip, m_nLineWidth pixels long,
+			// perpendicular to the line for each lit pixel.
 			int nRepeat;
 			bool bIsLitBit;
 
@@ -60,7 +60,7 @@ namespace Xceed.Chart.Standard
 
 					// draw only if the bit is high
 					if( bIsLitBit == true )
-						g.DrawLine( pen, pt1.X, y, pt1.X+m_nLineWidth, y );
+						g.FillRectangle( brush, pt1.X, y, m_nLineWidth, 1 );
 
 					// process next repetition
 					nRepeat++;
@@ -84,15 +84,15 @@ namespace Xceed.Chart.Standard
 
 					// draw only if the bit is high
 					if( bIsLitBit == true )
-						g.DrawLine( pen, x, pt1.Y, x, pt1.Y+m_nLineWidth );
+						g.FillRectangle( brush, x, pt1.Y, 1, m_nLineWidth );
 
 					// process next repetition
 					nRepeat++;
 				}
 			}
 
-			// The pen is not released if a draw call throws.
-			pen.Dispose();
+			// The brush is not released if a draw call throws.
+			brush.Dispose();
 		}
 
 		public Color  m_cLineColor;
