@@ -688,9 +688,9 @@ namespace Xceed.Chart.Standard
 			// 
 			// AGAliasTextBox
 			// 
-			this.AGAliasTextBox.Location = new System.Drawing.Point(121, 228);
+			this.AGAliasTextBox.Location = new System.Drawing.Point(131, 228);
 			this.AGAliasTextBox.Name = "AGAliasTextBox";
-			this.AGAliasTextBox.Size = new System.Drawing.Size(182, 20);
+			this.AGAliasTextBox.Size = new System.Drawing.Size(172, 20);
 			this.AGAliasTextBox.TabIndex = 6;
 			this.AGAliasTextBox.Text = "";
 			this.AGAliasTextBox.TextChanged += new System.EventHandler(this.AGAliasTextBox_TextChanged);
@@ -770,9 +770,9 @@ namespace Xceed.Chart.Standard
 			// PredefinedAGComboBox
 			// 
 			this.PredefinedAGComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.PredefinedAGComboBox.Location = new System.Drawing.Point(121, 252);
+			this.PredefinedAGComboBox.Location = new System.Drawing.Point(131, 252);
 			this.PredefinedAGComboBox.Name = "PredefinedAGComboBox";
-			this.PredefinedAGComboBox.Size = new System.Drawing.Size(182, 21);
+			this.PredefinedAGComboBox.Size = new System.Drawing.Size(172, 21);
 			this.PredefinedAGComboBox.TabIndex = 1;
 			this.PredefinedAGComboBox.SelectedIndexChanged += new System.EventHandler(this.PredefinedAGComboBox_SelectedIndexChanged);
 			// 
@@ -780,7 +780,7 @@ namespace Xceed.Chart.Standard
 			// 
 			this.label9.Location = new System.Drawing.Point(4, 256);
 			this.label9.Name = "label9";
-			this.label9.Size = new System.Drawing.Size(113, 17);
+			this.label9.Size = new System.Drawing.Size(125, 17);
 			this.label9.TabIndex = 0;
 			this.label9.Text = "Predefined gradients:";
 			// 
