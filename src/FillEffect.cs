@@ -180,10 +180,12 @@ namespace Xceed.Chart.Standard
 
 		/// <summary>
 		/// Sets the alpha of Color, BeginColor and EndColor: 0 is opaque, 100 fully transparent.
-		/// The alpha is rounded so that (255 - A) * 100 / 255, truncated, gives nPercent back.
+		/// The alpha is rounded so that (255 - A) * 100 / 255, truncated, gives nPercent back. The
+		/// percent is taken within 0..100: the dialog's scroll bar can report 101.
 		/// </summary>
 		public void SetTransparencyPercent(int nPercent)
 		{
+			nPercent = Math.Min(Math.Max(nPercent, 0), 100);
 			int alpha = 255 - (nPercent * 255 + 99) / 100;
 			m_Color = Color.FromArgb(alpha, m_Color);
 			m_BeginColor = Color.FromArgb(alpha, m_BeginColor);

@@ -86,8 +86,8 @@ namespace Xceed.Chart.Standard
             {
                 NImagePanel cp = (NImagePanel)m_arrPanels[i];
 
-                // Only panels marked StoreInGallery are persisted: gallery entries and images added
-                // through "..." start marked, panels added through SelectedImageFile do not.
+                // Only panels loaded from the gallery are persisted; panels added through
+                // SelectedImageFile are skipped.
                 if (cp.StoreInGallery == false)
                     continue;
 

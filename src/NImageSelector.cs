@@ -13,7 +13,7 @@ namespace Xceed.Chart.Standard
 	/// <summary>
 	/// Panel border styles; the values are those of Border3DStyle (0 = no border).
 	/// </summary>
-	internal enum ExBorderStyles { sbsNone = 0, sbsRaisedInner = 4 }
+	internal enum ExBorderStyles { sbsRaisedInner = 4 }
 
 	/// <summary>
 	/// One cell of an NImageSelector. The selector draws the frame (border style, or the highlighted
@@ -26,10 +26,6 @@ namespace Xceed.Chart.Standard
 		public int DistanceFromBorder = 3;
 		public PanelState PanelState;
 		public Rectangle Position;
-
-		protected NBasePanel()
-		{
-		}
 
 		protected NBasePanel(NImageSelector owner, int borderStyle)
 		{

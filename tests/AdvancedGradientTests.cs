@@ -60,7 +60,7 @@ namespace Xceed.Chart.Tests
 
 		/// <summary>
 		/// Runs act on the next shown dialog of type T, from the dialog's own message loop. Idle is
-		/// global under Mono and tests run in parallel: only this thread's dialog is ours.
+		/// global under Mono: only this thread's dialog is ours.
 		/// </summary>
 		static void OnNextDialog<T>(Action<T> act) where T : Form
 		{

@@ -168,6 +168,9 @@ namespace Xceed.Chart.Tests
 				Assert.Equal(fe.Color.A, fe.BeginColor.A);
 				Assert.Equal(fe.Color.A, fe.EndColor.A);
 			}
+			// the scroll bar's own maximum reaches past 100
+			fe.SetTransparencyPercent(101);
+			Assert.Equal(0, fe.Color.A);
 			fe.SetTransparencyPercent(30);
 			AssertColor(Color.FromArgb(178, Color.Blue), fe.RenderToBitmap(new Size(2, 2)).GetPixel(0, 0), 1);
 		}
@@ -243,7 +246,7 @@ namespace Xceed.Chart.Tests
 		/// <summary>Runs show; when the fill effect dialog opens, picks the Pattern tab and clicks OK or Cancel.</summary>
 		static T AnswerDialog<T>(bool ok, Func<T> show)
 		{
-			// tests run in parallel and Idle is raised on every UI thread: answer only our own dialog
+			// Idle is raised on every UI thread under Mono: answer only our own dialog
 			Thread thread = Thread.CurrentThread;
 			EventHandler idle = null;
 			idle = (sender, e) =>
