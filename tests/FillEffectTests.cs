@@ -188,6 +188,11 @@ namespace Xceed.Chart.Tests
 				fills[i].PatternType = PatternType.Weave;
 			}
 			Assert.Equal(10, ctrl.Updates);
+			// a background fill drops its cached background and reports too
+			BackgroundFillEffect background = new BackgroundFillEffect();
+			background.SetControl(ctrl);
+			background.Color = Color.Red;
+			Assert.Equal(11, ctrl.Updates);
 
 			Assert.Equal("Dark Downward Diagonal", FillEffect.GetPatternName(PatternType.DarkDownwardDiagonal));
 			Assert.Equal("Percent 05", FillEffect.GetPatternName(PatternType.Percent05));
