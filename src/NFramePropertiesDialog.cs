@@ -43,6 +43,8 @@ namespace Xceed.Chart.Standard
 			set
 			{
 				m_FrameProperties = (FrameProperties)value.Clone();
+				// the copy tells no control of its edits: the frame it is copied back to does, on OK
+				m_FrameProperties.SetControl(null);
 				UpdateControls();
 			}
 		}

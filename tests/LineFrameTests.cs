@@ -68,7 +68,7 @@ namespace Xceed.Chart.Tests
 			Assert.Equal(BevelStyle.Raised, frame.InnerStyle);
 			Assert.Equal(3, frame.BevelWidth);
 			Assert.Equal(2, frame.Width);
-			Assert.True(control.Updates > 0);
+			Assert.Equal(1, control.Updates);
 
 			// Left and top edges light, right and bottom dark: outer bevel 3 wide, inner bevel 3, line 2.
 			int l = NFramePropertiesDialog.PreviewMargin;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Xceed.Chart.GLCore;
@@ -77,25 +76,31 @@ namespace Xceed.Chart.Tests
 			Assert.Equal(new Point(5, 6), received.Location);
 		}
 
-		static object ControlOf(object owner, System.Type declaringType)
-		{
-			return declaringType.GetField("m_Control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
 		[Fact]
-		public void SceneBindsItsBackgroundAndUnbindsTheOldOne()
+		public void ChangesToTheScenesBackgroundRepaintItAndNotTheOldOnes()
 		{
 			N3DPreviewUserControl preview = new N3DPreviewUserControl();
-			Background first = preview.Background;
-			Assert.Same(preview, ControlOf(first.FillEffect, typeof(FillEffect)));
-			Assert.Same(preview, ControlOf(first.Frame.FrameProperties, typeof(FrameProperties)));
+			using (Form form = new Form())
+			{
+				form.Controls.Add(preview);
+				form.Show();
+				int invalidated = 0;
+				preview.Invalidated += (s, e) => invalidated++;
+				Background first = preview.Background;
+				first.FillEffect.Color = Color.Red;
+				first.Frame.FrameProperties.BevelWidth = 3;
+				Assert.Equal(2, invalidated);
 
-			Background second = new Background();
-			preview.Background = second;
-			Assert.Null(ControlOf(first.FillEffect, typeof(FillEffect)));
-			Assert.Null(ControlOf(first.Frame.FrameProperties, typeof(FrameProperties)));
-			Assert.Same(preview, ControlOf(second.FillEffect, typeof(FillEffect)));
-			Assert.Same(preview, ControlOf(second.Frame.FrameProperties, typeof(FrameProperties)));
+				Background second = new Background();
+				preview.Background = second;
+				invalidated = 0;
+				first.FillEffect.Color = Color.Blue;
+				first.Frame.FrameProperties.OuterStyle = BevelStyle.Raised;
+				Assert.Equal(0, invalidated);
+				second.FillEffect.Color = Color.Blue;
+				second.Frame.FrameProperties.OuterStyle = BevelStyle.Raised;
+				Assert.Equal(2, invalidated);
+			}
 		}
 
 		[Fact]
