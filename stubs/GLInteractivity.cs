@@ -1,5 +1,5 @@
 // Stand-in for the 3D renderer's interactivity operations (GLCore): the operations hold their
-// settings, clone and compare; the device stand-in does not act on them.
+// settings and clone; the device stand-in does not act on them.
 using System;
 using System.Collections;
 using System.Windows.Forms;
@@ -13,32 +13,12 @@ namespace Xceed.Chart.GLCore
 		{
 			return MemberwiseClone();
 		}
-
-		public override bool Equals(object obj)
-		{
-			return obj != null && obj.GetType() == GetType() && Same((GLInteractivityOperation)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return GetType().GetHashCode();
-		}
-
-		protected virtual bool Same(GLInteractivityOperation other)
-		{
-			return true;
-		}
 	}
 
 	[Serializable]
 	public abstract class GLDragOperation : GLInteractivityOperation
 	{
 		public MouseButtons MouseButton { get; set; } = MouseButtons.Left;
-
-		protected override bool Same(GLInteractivityOperation other)
-		{
-			return ((GLDragOperation)other).MouseButton == MouseButton;
-		}
 	}
 
 	[Serializable]
@@ -57,22 +37,12 @@ namespace Xceed.Chart.GLCore
 	public class GLTooltipInteractivityOperation : GLInteractivityOperation
 	{
 		public int InitialDelay { get; set; } = 500;
-
-		protected override bool Same(GLInteractivityOperation other)
-		{
-			return ((GLTooltipInteractivityOperation)other).InitialDelay == InitialDelay;
-		}
 	}
 
 	[Serializable]
 	public class GLCursorChangeInteractivityOperation : GLInteractivityOperation
 	{
 		public bool ChangeCursor { get; set; } = true;
-
-		protected override bool Same(GLInteractivityOperation other)
-		{
-			return ((GLCursorChangeInteractivityOperation)other).ChangeCursor == ChangeCursor;
-		}
 	}
 
 	/// <summary>The operations a device responds to, in order.</summary>

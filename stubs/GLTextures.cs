@@ -169,13 +169,11 @@ namespace Xceed.Chart.GLCore
 	public class GLTexture
 	{
 		public readonly string Name;
-		public readonly Bitmap Bitmap;
 		public int RefCount;
 
-		public GLTexture(string name, Bitmap bitmap)
+		public GLTexture(string name)
 		{
 			Name = name;
-			Bitmap = bitmap;
 		}
 
 		public void AddRef()
@@ -194,12 +192,12 @@ namespace Xceed.Chart.GLCore
 	{
 		public readonly Dictionary<string, GLTexture> Textures = new Dictionary<string, GLTexture>();
 
-		GLTexture Request(string key, Bitmap bitmap)
+		GLTexture Request(string key)
 		{
 			GLTexture texture;
 			if (!Textures.TryGetValue(key, out texture))
 			{
-				texture = new GLTexture(key, bitmap);
+				texture = new GLTexture(key);
 				Textures.Add(key, texture);
 			}
 			return texture;
@@ -209,39 +207,32 @@ namespace Xceed.Chart.GLCore
 		{
 			if (bitmap == null)
 				return null;
-			return Request("named:" + name, bitmap);
+			return Request("named:" + name);
 		}
 
-		/// <summary>Null when the file cannot be read as an image.</summary>
+		/// <summary>Null when the file is missing.</summary>
 		public GLTexture RequestImageTexture(string fileName, bool mipmap, Color bumpMapColor)
 		{
 			if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
 				return null;
-			try
-			{
-				return Request("image:" + fileName, new Bitmap(fileName));
-			}
-			catch (ArgumentException)
-			{
-				return null;
-			}
+			return Request("image:" + fileName);
 		}
 
 		public GLTexture RequestAnonymousTexture(Bitmap bitmap, bool mipmap, Color bumpMapColor)
 		{
 			if (bitmap == null)
 				return null;
-			return Request("anonymous:" + bitmap.GetHashCode(), bitmap);
+			return Request("anonymous:" + bitmap.GetHashCode());
 		}
 
 		public GLTexture RequestPatternTexture(PatternType pattern, Color beginColor, Color endColor, bool mipmap, Color bumpMapColor)
 		{
-			return Request("pattern:" + pattern + ":" + beginColor.ToArgb() + ":" + endColor.ToArgb(), null);
+			return Request("pattern:" + pattern + ":" + beginColor.ToArgb() + ":" + endColor.ToArgb());
 		}
 
 		public GLTexture RequestGradientTexture(GLGradientDescription gradient, bool mipmap, Color bumpMapColor)
 		{
-			return Request("gradient:" + gradient.Style + ":" + gradient.Variant + ":" + gradient.BeginColor.ToArgb() + ":" + gradient.EndColor.ToArgb(), null);
+			return Request("gradient:" + gradient.Style + ":" + gradient.Variant + ":" + gradient.BeginColor.ToArgb() + ":" + gradient.EndColor.ToArgb());
 		}
 
 		public GLTexture RequestAdvancedGradientTexture(GLAdvancedGradientDescription gradient, bool mipmap, Color bumpMapColor)
@@ -249,7 +240,7 @@ namespace Xceed.Chart.GLCore
 			string key = "advancedgradient:" + gradient.BackgroundColor.ToArgb();
 			foreach (GLAdvancedGradientPoint p in gradient.Points)
 				key += ":" + p.Color.ToArgb() + "@" + p.X + "," + p.Y + "," + p.Size;
-			return Request(key, null);
+			return Request(key);
 		}
 
 		/// <summary>Drops the textures nobody holds a reference to.</summary>
@@ -268,7 +259,6 @@ namespace Xceed.Chart.GLCore
 	public abstract class GLBackground : IDisposable
 	{
 		protected readonly GLDevice m_Device;
-		public bool Disposed;
 
 		protected GLBackground(GLDevice device)
 		{
@@ -279,7 +269,6 @@ namespace Xceed.Chart.GLCore
 
 		public virtual void Dispose()
 		{
-			Disposed = true;
 		}
 	}
 
@@ -333,9 +322,8 @@ namespace Xceed.Chart.GLCore
 
 		public override void Dispose()
 		{
-			if (!Disposed && Texture != null)
+			if (Texture != null)
 				Texture.Release();
-			base.Dispose();
 		}
 	}
 }

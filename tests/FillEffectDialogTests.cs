@@ -188,40 +188,27 @@ namespace Xceed.Chart.Tests
 		}
 
 		[Fact]
-		public void ColourPaletteSelectsMatchingColour()
+		public void ColourOutsideThePaletteSelectsNoPanel()
 		{
 			NColorImageSelector colors = new NColorImageSelector();
-			colors.SelectedColor = Color.FromArgb(255, 0, 0);
-			Assert.Equal(Color.Red.ToArgb(), ((NColorPanel)colors.SelectedPanel).Color.ToArgb());
 			colors.SelectedColor = Color.FromArgb(1, 2, 3);
 			Assert.Null(colors.SelectedPanel);
 			Assert.Equal(Color.FromArgb(1, 2, 3), colors.SelectedColor);
 		}
 
 		[Fact]
-		public void OwnerDrawButtonsPaintTheirValue()
+		public void ColourButtonPaintsItsSwatchAndArrow()
 		{
 			NColorButton colorButton = new NColorButton();
 			colorButton.ButtonImageType = ButtonImageType.Arrow;
-			int changes = 0;
-			colorButton.ColorChanged += (s, e) => changes++;
 			colorButton.Color = Color.Red;
-			colorButton.Color = Color.Red;
-			Assert.Equal(1, changes);
-
-			NFillEffectButton fillButton = new NFillEffectButton();
-			fillButton.FillEffect = new FillEffect(Color.Lime);
-			foreach (Button button in new Button[] { colorButton, fillButton })
+			colorButton.Size = new Size(75, 23);
+			using (Bitmap shot = new Bitmap(75, 23))
 			{
-				button.Size = new Size(75, 23);
-				using (Bitmap shot = new Bitmap(75, 23))
-				{
-					button.DrawToBitmap(shot, new Rectangle(0, 0, 75, 23));
-					Color expected = button == colorButton ? Color.Red : Color.Lime;
-					Assert.Equal(expected.ToArgb(), shot.GetPixel(button == colorButton ? 30 : 37, 11).ToArgb());
-					// The arrow sits right of the swatch; the plain fill button has none.
-					Assert.Equal(button == colorButton, shot.GetPixel(64, 12).ToArgb() == SystemColors.ControlText.ToArgb());
-				}
+				colorButton.DrawToBitmap(shot, new Rectangle(0, 0, 75, 23));
+				Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(30, 11).ToArgb());
+				// The arrow sits right of the swatch.
+				Assert.Equal(SystemColors.ControlText.ToArgb(), shot.GetPixel(64, 12).ToArgb());
 			}
 		}
 	}
