@@ -270,8 +270,9 @@ namespace Xceed.Chart.Standard
 						Image image = m_Bitmap != null ? m_Bitmap : LoadImage();
 						if (image == null)
 							goto default;
-						// Pixel centres only: a stretched whole image fades out at its edges.
-						g.DrawImage(image, rc, 0.5f, 0.5f, image.Width - 1, image.Height - 1, GraphicsUnit.Pixel);
+						// Pixel centres only: a stretched whole image fades out at its edges; a one-pixel side
+						// keeps a sliver of its pixel, as an empty source draws nothing.
+						g.DrawImage(image, rc, 0.5f, 0.5f, Math.Max(image.Width - 1, 0.01f), Math.Max(image.Height - 1, 0.01f), GraphicsUnit.Pixel);
 						if (image != m_Bitmap)
 							image.Dispose();
 						break;
@@ -362,11 +363,14 @@ namespace Xceed.Chart.Standard
 					mode = LinearGradientMode.ForwardDiagonal;
 					break;
 				case GradientStyle.DiagonalUp:
-					// BackwardDiagonal starts at the top-right corner.
+					// BackwardDiagonal starts at the top-right corner; the triangular variants are symmetric.
 					mode = LinearGradientMode.BackwardDiagonal;
-					Color c = c1;
-					c1 = c2;
-					c2 = c;
+					if (variant < 2)
+					{
+						Color c = c1;
+						c1 = c2;
+						c2 = c;
+					}
 					break;
 				default:
 					mode = LinearGradientMode.Horizontal;

@@ -210,11 +210,19 @@ namespace Xceed.Chart.GLCore
 			return Request("named:" + name);
 		}
 
-		/// <summary>Null when the file is missing.</summary>
+		/// <summary>Null when the file is missing or does not load as an image.</summary>
 		public GLTexture RequestImageTexture(string fileName, bool mipmap, Color bumpMapColor)
 		{
 			if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
 				return null;
+			try
+			{
+				new Bitmap(fileName).Dispose();
+			}
+			catch (ArgumentException)
+			{
+				return null;
+			}
 			return Request("image:" + fileName);
 		}
 

@@ -116,6 +116,14 @@ namespace Xceed.Chart.Tests
 			AssertColor(blue, v3.GetPixel(20, 20), 24);
 			AssertColor(red, v3.GetPixel(40, 20), 24);
 			AssertColor(red, render(GradientStyle.DiagonalUp, GradientVariant.Variant1).GetPixel(0, 40), 24);
+			foreach (GradientVariant variant in new[] { GradientVariant.Variant3, GradientVariant.Variant4 })
+			{
+				Bitmap up = render(GradientStyle.DiagonalUp, variant);
+				Color ends = variant == GradientVariant.Variant3 ? red : blue, middle = variant == GradientVariant.Variant3 ? blue : red;
+				AssertColor(ends, up.GetPixel(0, 40), 24);
+				AssertColor(middle, up.GetPixel(20, 20), 24);
+				AssertColor(ends, up.GetPixel(40, 0), 24);
+			}
 			AssertColor(red, render(GradientStyle.FromCorner, GradientVariant.Variant2).GetPixel(40, 0), 24);
 			AssertColor(blue, render(GradientStyle.FromCenter, GradientVariant.Variant2).GetPixel(20, 20), 24);
 
@@ -151,6 +159,24 @@ namespace Xceed.Chart.Tests
 				AssertColor(Color.Green, fe.RenderToBitmap(new Size(4, 4)).GetPixel(1, 1));
 			}
 			File.Delete(bad);
+
+			// one-pixel PNGs: a red dot fills the whole bitmap, a 1 x 8 strip stretches across it
+			string png = Path.Combine(Path.GetTempPath(), "fe-test-" + Guid.NewGuid() + ".png");
+			FillEffect one = new FillEffect(Color.Green);
+			one.SetImage(png);
+			foreach (int height in new[] { 1, 8 })
+			{
+				using (Bitmap strip = new Bitmap(1, height))
+				{
+					for (int y = 0; y < height; y++)
+						strip.SetPixel(0, y, y < 4 ? Color.Red : Color.Blue);
+					strip.Save(png);
+				}
+				Bitmap drawn = one.RenderToBitmap(new Size(8, 16));
+				AssertColor(Color.Red, drawn.GetPixel(7, 0));
+				AssertColor(height == 1 ? Color.Red : Color.Blue, drawn.GetPixel(0, 15));
+			}
+			File.Delete(png);
 
 			Bitmap empty = new FillEffect(Color.Red).RenderToBitmap(new Size(0, 0));
 			Assert.Equal(new Size(1, 1), empty.Size);
@@ -237,15 +263,20 @@ namespace Xceed.Chart.Tests
 				Assert.StartsWith(expected[i], device.Calls.Single());
 			}
 
-			// a missing image falls back to the colour; the change drops the cached background
-			File.Delete(file);
-			fills[2].Activate(device);
-			Assert.Null(device.Texture);
-			Assert.Equal(Color.Red, device.Color);
-			backgrounds[2].ImageFileName = file;
-			device.Calls.Clear();
-			backgrounds[2].Activate(device);
-			Assert.Equal("Background color Red", device.Calls.Single());
+			// a missing image, or a file that is not one, falls back to the colour; the change drops the cached background
+			File.WriteAllText(file, "not an image");
+			foreach (bool missing in new[] { false, true })
+			{
+				if (missing)
+					File.Delete(file);
+				fills[2].Activate(device);
+				Assert.Null(device.Texture);
+				Assert.Equal(Color.Red, device.Color);
+				backgrounds[2].ImageFileName = file;
+				device.Calls.Clear();
+				backgrounds[2].Activate(device);
+				Assert.Equal("Background color Red", device.Calls.Single());
+			}
 		}
 
 		/// <summary>Runs show; when the fill effect dialog opens, picks the Pattern tab and clicks OK or Cancel.</summary>
