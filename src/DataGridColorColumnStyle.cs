@@ -36,7 +36,8 @@ namespace Xceed.Chart.Standard
 			// A null or non-Color value throws here. The base Paint catches that and shows it in a
 			// message box.
 			Color c = (Color)obj;
-			g.FillRectangle(new SolidBrush(c), bounds.Left, bounds.Top, bounds.Width, bounds.Height); 
+			using(SolidBrush brush = new SolidBrush(c))
+				g.FillRectangle(brush, bounds.Left, bounds.Top, bounds.Width, bounds.Height); 
 		}
 	}
 }

@@ -230,8 +230,8 @@ namespace Xceed.Chart.Standard
 
 				// A white outer frame and a black inner frame are drawn, and the value is then
 				// painted in the area 2px inside on each side.
-				g.DrawRectangle(new Pen(Color.White, 1), bounds.Left, bounds.Top, ncx - 1, ncy - 1);
-				g.DrawRectangle(new Pen(Color.Black, 1), bounds.Left + 1, bounds.Top + 1, ncx - 3, ncy - 3);
+				g.DrawRectangle(Pens.White, bounds.Left, bounds.Top, ncx - 1, ncy - 1);
+				g.DrawRectangle(Pens.Black, bounds.Left + 1, bounds.Top + 1, ncx - 3, ncy - 3);
 
 				object obj = GetColumnValueAtRow(source, rowNum);
 				Rectangle rcn = new Rectangle(bounds.Left + 2, bounds.Top + 2, ncx - 4, ncy - 4);

@@ -22,6 +22,8 @@ namespace Xceed.Chart.Standard
 			{
 				case DataGridDateTimeFormat.CustomDateTime:
 					this.Format = customFormat;
+					dtpFormat = DateTimePickerFormat.Custom;
+					strDtpCustomFormat = customFormat;
 					break;
 				case DataGridDateTimeFormat.Date:
 					this.Format = "d";
@@ -73,9 +75,9 @@ namespace Xceed.Chart.Standard
 		public override void SetControlObject(object obj) 
 		{
 			DateTimePicker dtp = (DateTimePicker)m_Control;
-			// The value must be a DateTime. A DBNull coming from GetColumnValueAtRow makes this
-			// cast throw.
-			dtp.Value = (DateTime)obj;
+			// A DBNull from GetColumnValueAtRow leaves the picker as it is.
+			if(obj is DateTime)
+				dtp.Value = (DateTime)obj;
 		}
 
 		#endregion
@@ -101,8 +103,8 @@ namespace Xceed.Chart.Standard
 		{
 			object objDate = base.GetColumnValueAtRow(source, rowNum);
 
-			// A null cell is returned as DBNull.
-			if(objDate == null)
+			// A null or DBNull cell is returned as DBNull.
+			if(objDate == null || objDate == System.DBNull.Value)
 			{
                 return System.DBNull.Value;
 			}
@@ -123,8 +125,8 @@ namespace Xceed.Chart.Standard
             }
 			catch
 			{
-                // Values that cannot be converted fall back to OA date 0, which is 1899-12-30.
-                dtDate = System.DateTime.FromOADate(0);
+                // Values that cannot be converted are read as an empty cell.
+                return System.DBNull.Value;
             }
 
 			return(dtDate);

@@ -40,7 +40,7 @@ namespace Xceed.Chart.Standard
 
 			LineProperties lp = (LineProperties)obj;
 
-			g.FillRectangle(new SolidBrush(Color.White), bounds.Left, bounds.Top, bounds.Width, bounds.Height); 
+			g.FillRectangle(Brushes.White, bounds.Left, bounds.Top, bounds.Width, bounds.Height); 
 
 			NLinePreviewDrawer lpd = new NLinePreviewDrawer();
 			lpd.m_cLineColor = lp.Color;

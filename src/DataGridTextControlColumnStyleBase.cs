@@ -66,14 +66,15 @@ namespace Xceed.Chart.Standard
 		protected override bool Commit(CurrencyManager DataSource, int RowNum)
 		{
 			// A commit for a row other than the one being edited succeeds without writing
-			// anything.
+			// anything, and a value the user did not change is not written back.
 			if(!this.m_bIsEditing || this.m_nEditingRow != RowNum)
 				return(true);
 
 			try
 			{
 				object newobj = this.GetControlObject();
-                SetColumnValueAtRow(DataSource, RowNum, newobj);
+				if(this.m_bObjectChanged)
+					SetColumnValueAtRow(DataSource, RowNum, newobj);
 			}
 			catch
 			{

@@ -252,7 +252,7 @@ namespace Xceed.Chart.Standard
 		public bool ShowEditor(FormStartPosition startPosition, Point location)
 		{
 			// Initializes a new instance of the NFramePropertiesDialog class.
-			NFramePropertiesDialog FoPD = new NFramePropertiesDialog();
+			using NFramePropertiesDialog FoPD = new NFramePropertiesDialog();
 			// The dialog edits a copy of this instance, so a cancelled dialog leaves it as it was.
 			FoPD.FrameProperties = this;
 			FoPD.StartPosition = startPosition;

@@ -27,7 +27,7 @@ namespace Xceed.Chart.Standard
     {
       FillEffect fillEffect = (FillEffect)inObj;
       // The dialog takes the fill effect by ref and may replace the local.
-      NFillEffectDialog dialog = new NFillEffectDialog(ref fillEffect);
+      using NFillEffectDialog dialog = new NFillEffectDialog(ref fillEffect);
       dialog.StartPosition = FormStartPosition.CenterParent;
       DialogResult result = dialog.ShowDialog();
 

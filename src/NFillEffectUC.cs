@@ -1512,7 +1512,7 @@ namespace Xceed.Chart.Standard
 			if( e.Button == AGEditToolBarButton )
 			{
 				// Launch the advanced gradient editor form.
-				NAdvancedGradientEditor agEditor = new NAdvancedGradientEditor();
+				using NAdvancedGradientEditor agEditor = new NAdvancedGradientEditor();
 
 				NAdvancedGradientPanel panel =
 					(NAdvancedGradientPanel) this.nAdvancedGradientSelector1.SelectedPanel;

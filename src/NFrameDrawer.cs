@@ -156,8 +156,6 @@ internal class NFrameDrawer
 	/// </summary>
 	internal void RenderFrameSizeGDI(Graphics graphics, int nLeft, int nTop, int nRight, int nBottom, int nSize, Color rcColor, int nFactor, int nPattern)
 	{
-		// The Pen created here is never used.
-		new Pen(rcColor);
 		NLinePreviewDrawer drawer = new NLinePreviewDrawer();
 		drawer.m_cLineColor = rcColor;
 		drawer.m_nLineWidth = nSize;
@@ -279,6 +277,7 @@ internal class NFrameDrawer
 			ptCorner = new Point(ptCorner.X + 1, ptCorner.Y + 1);
 			ptEnd = new Point(ptEnd.X - 1, ptEnd.Y + 1);
 		}
+		pen.Dispose();
 		ptStart = new Point(nLeft, nBottom);
 		ptCorner = new Point(nRight, nBottom);
 		ptEnd = new Point(nRight, nTop);
@@ -291,6 +290,7 @@ internal class NFrameDrawer
 			ptCorner = new Point(ptCorner.X - 1, ptCorner.Y - 1);
 			ptEnd = new Point(ptEnd.X - 1, ptEnd.Y + 1);
 		}
+		pen.Dispose();
 	}
 
 	/// <summary>

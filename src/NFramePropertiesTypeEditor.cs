@@ -26,7 +26,7 @@ internal class NFramePropertiesTypeEditor : UITypeEditor
 	public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object inObj)
 	{
 		FrameProperties frameProperties = (FrameProperties)inObj;
-		NFramePropertiesDialog nFramePropertiesDialog = new NFramePropertiesDialog();
+		using NFramePropertiesDialog nFramePropertiesDialog = new NFramePropertiesDialog();
 		nFramePropertiesDialog.FrameProperties = frameProperties;
 		nFramePropertiesDialog.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 		if (nFramePropertiesDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)

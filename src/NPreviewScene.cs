@@ -200,7 +200,7 @@ namespace Xceed.Chart.Standard
 		{
 			// draw a large cube at the origin
 			Bar.Center.SetXYZ(0, 0, 0);
-			Bar.Dimensions.SetXYZ(1, 1, 1);
+			Bar.Dimensions.SetXYZ(40, 40, 40);
 			Bar.Render();
 		}
 

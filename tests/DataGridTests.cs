@@ -160,8 +160,19 @@ namespace Xceed.Chart.Tests
 		{
 			using GridHost h = Host("45306.5");
 			Assert.Equal(new DateTime(2024, 1, 15, 12, 0, 0), h.Edit<DateTimePicker>(0, 2).Value);
+			// unreadable and empty cells are left as they are unless the user picks a date
 			h.Table.Rows[1][2] = "soon";
-			Assert.Equal(new DateTime(1899, 12, 30), h.Edit<DateTimePicker>(1, 2).Value);
+			h.Edit<DateTimePicker>(1, 2);
+			h.MoveTo(0);
+			Assert.Equal("soon", h.Table.Rows[1][2]);
+			h.Table.Rows[1][2] = DBNull.Value;
+			DateTimePicker dtp = h.Edit<DateTimePicker>(1, 2);
+			h.MoveTo(0);
+			Assert.Equal(DBNull.Value, h.Table.Rows[1][2]);
+			h.MoveTo(1);
+			dtp.Value = new DateTime(2021, 3, 4);
+			h.MoveTo(0);
+			Assert.Equal(new DateTime(2021, 3, 4).ToOADate(), h.Table.Rows[1][2]);
 		}
 
 		[Fact]

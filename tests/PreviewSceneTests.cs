@@ -67,6 +67,14 @@ namespace Xceed.Chart.Tests
 		}
 
 		[Fact]
+		public void TheBaseSceneDrawsACubeThatFillsItsHeight()
+		{
+			NPreviewScene scene = new NPreviewScene();
+			scene.OnRender();
+			Assert.Contains(scene.Calls, c => c.StartsWith("Bar.Render (0,0,0) (40,40,40)"));
+		}
+
+		[Fact]
 		public void MouseDownReachesTheScenesSubscriber()
 		{
 			TestPreview preview = new TestPreview();
