@@ -252,19 +252,19 @@ namespace Xceed.Chart.Standard
 		public bool ShowEditor(FormStartPosition startPosition, Point location)
 		{
 			// Initializes a new instance of the NFramePropertiesDialog class.
-			using NFramePropertiesDialog FoPD = new NFramePropertiesDialog();
+			using NFramePropertiesDialog dialog = new NFramePropertiesDialog();
 			// The dialog edits a copy of this instance, so a cancelled dialog leaves it as it was.
-			FoPD.FrameProperties = this;
-			FoPD.StartPosition = startPosition;
-			FoPD.Location = location;
-			FoPD.ShowDialog();
-			if (FoPD.DialogResult == DialogResult.OK)
+			dialog.FrameProperties = this;
+			dialog.StartPosition = startPosition;
+			dialog.Location = location;
+			dialog.ShowDialog();
+			if (dialog.DialogResult == DialogResult.OK)
 			{
 				// Runs only when the result is OK. It copies the dialog's bevel and line settings back
 				// into this object.
-				this.InitFromFrameProperties(FoPD.FrameProperties);
+				this.InitFromFrameProperties(dialog.FrameProperties);
 			}
-			return FoPD.DialogResult == DialogResult.OK;
+			return dialog.DialogResult == DialogResult.OK;
 		}
 		#endregion
 

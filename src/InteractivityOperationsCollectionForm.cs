@@ -86,7 +86,7 @@ namespace Xceed.Chart.Standard
 		#region Implementation
 		// TECHTIPS(Name=Form System; Area=Custom Collections Editor; SubArea=Implementation)
 		/// <summary>
-		/// Creates the instrinsic collection of objects to edit.
+		/// Creates the intrinsic collection of objects to edit.
 		/// </summary>
 		/// <returns>A collection object</returns>
 		protected override Object CreateCollection()

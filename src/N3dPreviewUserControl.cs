@@ -5,7 +5,7 @@ using Xceed.Chart.GLCore;
 
 namespace Xceed.Chart.Standard
 {
-	#region N3DViewPreviewUserControl
+	#region N3DPreviewUserControl
 	// TECHTIPS(Name=Form System; Area=User Controls; SubArea=Implementation)
 	[EditorBrowsable( EditorBrowsableState.Never )]
 	internal class N3DPreviewUserControl : ThreeDimViewPreviewScene

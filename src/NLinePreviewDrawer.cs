@@ -6,14 +6,14 @@ namespace Xceed.Chart.Standard
 	#region NLinePreviewDrawer
 	// TECHTIPS(Name=Form System; Area=Line Editor; SubArea=Implementation)
 	/// <summary>
-	/// internal class to draw a small line with the same properties as a culd line
+	/// internal class to draw a small line with the same properties as a chart line
 	/// output goes in a graphics object
 	/// </summary>
 	[EditorBrowsable( EditorBrowsableState.Never )]
 	internal class NLinePreviewDrawer
 	{
 		// TECHTIPS(Name=Form System; Area=Line Editor; SubArea=Implementation)
-		// initialize the drawer with the same params as the culd line
+		// initialize the drawer with the same params as the chart line
 		public NLinePreviewDrawer()
 		{
 			// These defaults give a solid black line 1 pixel wide with no stretching of the
@@ -26,7 +26,7 @@ namespace Xceed.Chart.Standard
 		}
 
 		// TECHTIPS(Name=Form System; Area=Line Editor; SubArea=Implementation)
-		// routine to draw cuda line in a graphics object
+		// routine to draw the line in a graphics object
 		public void DrawLine( Graphics g, Point pt1, Point pt2 )
 		{
 			// always return if factor is 0

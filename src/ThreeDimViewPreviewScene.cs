@@ -8,7 +8,7 @@ namespace Xceed.Chart.Standard
 	#region ThreeDimViewPreviewScene
 	// TECHTIPS(Name=Form System; Area=Preview Scenes; SubArea=Implementation)
 	/// <summary>
-	/// Summary description for IThreeDimViewPreviewScene
+	/// Summary description for ThreeDimViewPreviewScene
 	/// </summary>
 	[EditorBrowsable( EditorBrowsableState.Never )]
 	internal class ThreeDimViewPreviewScene : NPreviewScene
