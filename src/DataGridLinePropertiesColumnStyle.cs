@@ -45,7 +45,7 @@ namespace Xceed.Chart.Standard
 			NLinePreviewDrawer lpd = new NLinePreviewDrawer();
 			lpd.m_cLineColor = lp.Color;
 			lpd.m_nLineFactor = lp.Factor;
-			lpd.m_nLinePattern = (int)(lp.Pattern);
+			lpd.m_nLinePattern = lp.Pattern;
 			lpd.m_nLineWidth = lp.Width;
 
 			// A horizontal line is drawn through the vertical middle of the cell. For a cell at

@@ -11,8 +11,6 @@ namespace Xceed.Chart.Standard
 	using System.IO;
 	using System.Resources;
 
-	using AdvanceGradient = Xceed.Chart.GLCore.GLAdvancedGradientDescription;
-
 	#endregion
 
 	/// <summary>
@@ -1037,7 +1035,7 @@ namespace Xceed.Chart.Standard
 			Color aColor = m_FillEffect.Color;
 			// Converts alpha to a 0..100 transparency percent. A=255 gives 0 and A=0 gives 100;
 			// A=128 gives 127*100/255 = 49.8, truncated to 49.
-			TransparencyScrollBar.Value = (int) ( (float) ( 255 - aColor.A ) * 100.0f / (float)255 );
+			TransparencyScrollBar.Value = (int) ( ( 255 - aColor.A ) * 100.0f / 255 );
 			// The scroll handler is called directly so the percent label and the fill effect pick
 			// up the value just set in code.
 			TransparencyScrollBar_Scroll( null, null );
@@ -1270,7 +1268,6 @@ namespace Xceed.Chart.Standard
 		{
 			// Locking invalidation lets both colors change with a single repaint afterwards.
 			nPatternImageSelector1.LockInvalidate = true;
-			int patternIndex = nPatternImageSelector1.SelectedPanelIndex;
 			nPatternImageSelector1.BeginColor = beginColor;
 			nPatternImageSelector1.EndColor = endColor;
 			nPatternImageSelector1.LockInvalidate = false;
@@ -1308,7 +1305,7 @@ namespace Xceed.Chart.Standard
 			{
 				// The new image becomes a selected gallery panel, and the handler call refreshes the
 				// file fields and preview.
-				nFileImageSelector1.AddPanel( new NImagePanel( nFileImageSelector1, 4, dlg.FileName, String.Empty, true ) );
+				nFileImageSelector1.AddPanel( new NImagePanel( nFileImageSelector1, (int)ExBorderStyles.sbsRaisedInner, dlg.FileName, String.Empty, true ) );
 				nFileImageSelector1.SelectedPanelIndex = nFileImageSelector1.Panels.Count - 1;
 				nFileImageSelector1_SelectedItemChanged( null, null );
 			}
@@ -1477,7 +1474,7 @@ namespace Xceed.Chart.Standard
 						// Any predefined gradient::Make a copy and Add to 'Custom' collection.
 						NAdvancedGradientPanel panel = 
 							new NAdvancedGradientPanel( this.nAdvancedGradientSelector1, 
-								4, 
+								(int)ExBorderStyles.sbsRaisedInner, 
 								selectedPanel.AdvancedGradientDescription );
 
 						panel.StoreInGallery = true;
@@ -1492,8 +1489,8 @@ namespace Xceed.Chart.Standard
 					// Add a new custom gradient into Custom collection.
 					NAdvancedGradientPanel panel = 
 						new NAdvancedGradientPanel( this.nAdvancedGradientSelector1, 
-						4,
-													new AdvanceGradient( null ) );
+						(int)ExBorderStyles.sbsRaisedInner,
+													new GLAdvancedGradientDescription( null ) );
 
 					panel.StoreInGallery = true;
 
@@ -1519,7 +1516,7 @@ namespace Xceed.Chart.Standard
 
 				// The editor works on a clone, so cancelling leaves the panel's description
 				// unchanged.
-				agEditor.AdvancedGradientDescription = (AdvanceGradient) 
+				agEditor.AdvancedGradientDescription = (GLAdvancedGradientDescription) 
 					panel.AdvancedGradientDescription.Clone();
 				
 				agEditor.StartPosition = FormStartPosition.CenterParent;

@@ -30,7 +30,7 @@ internal class NFrameDrawer
 	{
 		Color rcColor = default(Color);
 		Color cLineColor = default(Color);
-		if (m_FrameProperties.OuterStyle != 0)
+		if (m_FrameProperties.OuterStyle != BevelStyle.None)
 		{
 			// The dark color goes into cLineColor and the light color into rcColor. RenderBevelGDI
 			// takes light first, so the arguments are passed in swapped order on purpose.
@@ -51,7 +51,7 @@ internal class NFrameDrawer
 			nRight -= m_FrameProperties.BevelDistance;
 			nBottom -= m_FrameProperties.BevelDistance;
 		}
-		if (m_FrameProperties.InnerStyle != 0)
+		if (m_FrameProperties.InnerStyle != BevelStyle.None)
 		{
 			GetColorsFromInnerStyle(m_FrameProperties.InnerStyle, ref cLineColor, ref rcColor);
 			RenderBevelGDI(graphics, nLeft, nTop, nRight, nBottom, m_FrameProperties.BevelWidth, ref rcColor, ref cLineColor);
@@ -62,7 +62,7 @@ internal class NFrameDrawer
 		}
 		if (m_FrameProperties.Width != 0)
 		{
-			RenderFrameSizeGDI(graphics, nLeft, nTop, nRight, nBottom, m_FrameProperties.Width, m_FrameProperties.Color, m_FrameProperties.Factor, (int)m_FrameProperties.Pattern);
+			RenderFrameSizeGDI(graphics, nLeft, nTop, nRight, nBottom, m_FrameProperties.Width, m_FrameProperties.Color, m_FrameProperties.Factor, m_FrameProperties.Pattern);
 		}
 	}
 
@@ -113,33 +113,33 @@ internal class NFrameDrawer
 		float fTop = (int)(Center.y - fHalfHeight + 0.5);
 		float fRight = (int)(Center.x + fHalfWidth);
 		float fBottom = (int)(Center.y + fHalfHeight + 0.5);
-		if (m_FrameProperties.OuterStyle != 0)
+		if (m_FrameProperties.OuterStyle != BevelStyle.None)
 		{
 			GetColorsFromOuterStyle(m_FrameProperties.OuterStyle, ref cDarkColor, ref cLightColor);
 			RenderBevel(device, fLeft, fTop, fRight, fBottom, fZ, m_FrameProperties.BevelWidth, ref cLightColor, ref cDarkColor);
-			fLeft += (float)m_FrameProperties.BevelWidth;
-			fTop += (float)m_FrameProperties.BevelWidth;
-			fRight -= (float)m_FrameProperties.BevelWidth;
-			fBottom -= (float)m_FrameProperties.BevelWidth;
+			fLeft += m_FrameProperties.BevelWidth;
+			fTop += m_FrameProperties.BevelWidth;
+			fRight -= m_FrameProperties.BevelWidth;
+			fBottom -= m_FrameProperties.BevelWidth;
 		}
 		if (m_FrameProperties.BevelDistance != 0)
 		{
 			Color color = m_FrameProperties.BevelDistanceColor;
 			device.SetColorNF(ref color);
 			RenderFrameSize(device, fLeft, fTop, fRight, fBottom, fZ, m_FrameProperties.BevelDistance);
-			fLeft += (float)m_FrameProperties.BevelDistance;
-			fTop += (float)m_FrameProperties.BevelDistance;
-			fRight -= (float)m_FrameProperties.BevelDistance;
-			fBottom -= (float)m_FrameProperties.BevelDistance;
+			fLeft += m_FrameProperties.BevelDistance;
+			fTop += m_FrameProperties.BevelDistance;
+			fRight -= m_FrameProperties.BevelDistance;
+			fBottom -= m_FrameProperties.BevelDistance;
 		}
-		if (m_FrameProperties.InnerStyle != 0)
+		if (m_FrameProperties.InnerStyle != BevelStyle.None)
 		{
 			GetColorsFromInnerStyle(m_FrameProperties.InnerStyle, ref cDarkColor, ref cLightColor);
 			RenderBevel(device, fLeft, fTop, fRight, fBottom, fZ, m_FrameProperties.BevelWidth, ref cLightColor, ref cDarkColor);
-			fLeft += (float)m_FrameProperties.BevelWidth;
-			fTop += (float)m_FrameProperties.BevelWidth;
-			fRight -= (float)m_FrameProperties.BevelWidth;
-			fBottom -= (float)m_FrameProperties.BevelWidth;
+			fLeft += m_FrameProperties.BevelWidth;
+			fTop += m_FrameProperties.BevelWidth;
+			fRight -= m_FrameProperties.BevelWidth;
+			fBottom -= m_FrameProperties.BevelWidth;
 		}
 		if (m_FrameProperties.Width != 0)
 		{
@@ -181,7 +181,6 @@ internal class NFrameDrawer
 	/// </summary>
 	internal void RenderFrameSize(GLDevice device, float fLeft, float fTop, float fRight, float fBottom, float fZ, int nSize)
 	{
-		_ = device.Line;
 		if (nSize == 1)
 		{
 			RenderFrame(device, fLeft, fTop, fRight, fBottom, fZ);

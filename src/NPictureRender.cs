@@ -578,8 +578,7 @@ namespace Xceed.Chart.Standard
 					m_Background = new GLBackgroundColor( device, this.Color );
 				break;
 				case FillEffectType.Gradient:
-					GLGradientDescription glgd = new GLGradientDescription( GradientStyle, GradientVariant, BeginColor, EndColor );
-					m_Background = new GLBackgroundGradient( device, glgd );
+					m_Background = new GLBackgroundGradient( device, new GLGradientDescription( GradientStyle, GradientVariant, BeginColor, EndColor ) );
 				break;
 				case FillEffectType.Image:
 					if ( this.Bitmap == null )

@@ -500,8 +500,7 @@ namespace Xceed.Chart.Standard
 				return;
 
 			// A new, empty EventArgs is created on every call.
-			EventArgs eFch = new EventArgs();
-			m_ViewChangeDelegate( this, eFch );
+			m_ViewChangeDelegate( this, new EventArgs() );
 		}
 
 		// TECHTIPS(Name=Form System; Area=Preview Scenes; SubArea=Implementation)
